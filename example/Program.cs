@@ -1,5 +1,4 @@
-// The host's part, in place of the Unity editor's scene and player: it builds level 0 in code,
-// runs the frames and delivers the mouse and the collisions.
+// The host's part: builds level 0 in code, runs the frames, delivers the mouse and collisions.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

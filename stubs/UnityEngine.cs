@@ -1,5 +1,4 @@
 // A stand-in for the Unity engine: it draws nothing, has no physics and plays no sound.
-// It holds only the members that src/ calls and that example/Program.cs needs to drive them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -170,7 +169,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
+		static System.Random random = new();
 
 		public static int Range(int min, int max)
 		{
