@@ -15,6 +15,7 @@ public class FollowMouse : MonoBehaviour
 		// Declares a local that hides the highscore field, so the field keeps its default until
 		// Update reads PlayerPrefs.
 		int highscore = PlayerPrefs.GetInt("Score");
+		Time.timeScale = 1;
 	}
 	
 	void Update()

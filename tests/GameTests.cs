@@ -75,7 +75,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void SpawnsAfterDelayFasterWithScoreAndNotAfterGameOver()
+	public void SpawnsAfterDelayFasterWithScoreAndAgainAfterGameOver()
 	{
 		Frames(60);
 		Assert.Empty(Balls());
@@ -90,8 +90,8 @@ public class GameTests
 		Assert.True(Balls().Length > atZero);
 		Time.timeScale = 0;
 		Load();
-		Frames(120);
-		Assert.Empty(Balls());
+		Frames(600);
+		Assert.NotEmpty(Balls());
 	}
 
 	[Fact]
