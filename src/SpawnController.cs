@@ -34,7 +34,7 @@ public class SpawnController : MonoBehaviour
 		if (Time.timeScale == 0) {
 			delay = true;
 		}
-		if (Time.timeScale == 1) {
+		if (Time.timeScale == 1 && delay) {
 			InvokeRepeating ("Start", 1f, 10f);
 		}
 		if(delaytime <= 0) {

@@ -225,7 +225,7 @@ namespace UnityEngine
 	{
 		public static List<GameObject> scene = new List<GameObject>();
 		internal static int? level;
-		static List<(float at, Action run)> pending = new List<(float, Action)>();
+		public static List<(float at, Action run)> pending = new List<(float, Action)>();
 
 		public static void Frame(float seconds)
 		{

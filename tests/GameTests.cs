@@ -92,6 +92,7 @@ public class GameTests
 		Load();
 		Frames(600);
 		Assert.NotEmpty(Balls());
+		Assert.True(Engine.pending.Count < 100);
 	}
 
 	[Fact]
