@@ -44,8 +44,8 @@ public class SpawnController : MonoBehaviour
 			if (spawning == false) {
 				timer += Time.deltaTime;
 			} 
-			// These checks are not exclusive: at a score of 300 and a timer of 0.40, all eleven
-			// pass and each starts a Spawn coroutine in the same frame.
+			// Spawn resets the timer before it yields, so at most one of these checks passes in a
+			// frame.
 			if (PlayerPrefs.GetInt("Score") >= 300f && timer >= 0.10f) { StartCoroutine (Spawn ());}
 			if (PlayerPrefs.GetInt("Score") >= 270f && timer >= 0.13f) { StartCoroutine (Spawn ());}
 			if (PlayerPrefs.GetInt("Score") >= 240f && timer >= 0.16f) { StartCoroutine (Spawn ());}
