@@ -8,7 +8,6 @@ public class CollisionDetection : MonoBehaviour
 	
 	void Start()
 	{
-		int highscore = PlayerPrefs.GetInt("Score");
 	}
 	
 	/// <summary>

@@ -12,9 +12,6 @@ public class FollowMouse : MonoBehaviour
 	
 	void Start()
 	{
-		// Declares a local that hides the highscore field, so the field keeps its default until
-		// Update reads PlayerPrefs.
-		int highscore = PlayerPrefs.GetInt("Score");
 		Time.timeScale = 1;
 	}
 	
